@@ -1,0 +1,6 @@
+using System;
+
+public class InvalidIniDataException : Exception {
+	public InvalidIniDataException(string aMessage) : base(aMessage) {
+	}
+}
