@@ -10,11 +10,7 @@ namespace UnityEngine
     public class Font : Object { }
     public class AudioClip : Object { }
 
-    public class Renderer : Component
-    {
-        private bool isEnabled = true;
-        public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
-    }
+    public class Renderer : Behaviour { }
 
     public class SpriteRenderer : Renderer
     {
