@@ -72,13 +72,7 @@ public class Player : IDisposable
 
     private void Add(string name, bool clicked, params Type[] scripts)
     {
-        GameObject gameObject = new GameObject(name);
-        gameObject.AddComponent<SpriteRenderer>();
-        if (clicked)
-            gameObject.AddComponent<BoxCollider2D>();
-        foreach (Type script in scripts)
-            gameObject.AddComponent(script);
-        scene.Add(gameObject);
+        Place(new GameObject(name), clicked, scripts);
     }
 
     private void Add(string name, string tag, float y, Type script)
@@ -86,9 +80,16 @@ public class Player : IDisposable
         GameObject gameObject = new GameObject(name);
         gameObject.tag = tag;
         gameObject.transform.position = new Vector3(0, y, 0);
+        Place(gameObject, true, script);
+    }
+
+    private void Place(GameObject gameObject, bool clicked, params Type[] scripts)
+    {
         gameObject.AddComponent<SpriteRenderer>();
-        gameObject.AddComponent<BoxCollider2D>();
-        gameObject.AddComponent(script);
+        if (clicked)
+            gameObject.AddComponent<BoxCollider2D>();
+        foreach (Type script in scripts)
+            gameObject.AddComponent(script);
         scene.Add(gameObject);
     }
 

@@ -29,9 +29,10 @@ namespace UnityEngine
         /// <summary>As for a sprite sheet: the Texture2D first, then its square frames side by side (W/H of them).</summary>
         public static Object[] LoadAll(string path)
         {
-            if (!File.Exists(SheetPath(path)))
+            string file = SheetPath(path);
+            if (!File.Exists(file))
                 return new Object[0];
-            byte[] png = File.ReadAllBytes(SheetPath(path));
+            byte[] png = File.ReadAllBytes(file);
             int width = (png[16] << 24) | (png[17] << 16) | (png[18] << 8) | png[19];
             int height = (png[20] << 24) | (png[21] << 16) | (png[22] << 8) | png[23];
             Object[] assets = new Object[1 + width / height];
