@@ -94,7 +94,7 @@ public class DownloadScript : MonoBehaviour {
 
 		string[] localVersionVerifier = {"0", "0", "0"};
 
-		for(int counter = 0; counter < localVersionNumbers.Length; counter++) {
+		for(int counter = 0; counter < localVersionNumbers.Length && counter < localVersionVerifier.Length; counter++) {
 			localVersionVerifier[counter] = localVersionNumbers[counter];
 		}
 
@@ -182,6 +182,14 @@ public class DownloadScript : MonoBehaviour {
 	}
 
 	void ThrowbackDownloadCompleted(object sender, AsyncCompletedEventArgs e) {
+		((WebClient)sender).Dispose();
+
+		if(e.Error != null) {
+			serverState = 3;
+			downloadProgressPercent = 0;
+			return;
+		}
+
 		serverState = 5;
 		downloadIsFinished = true;
 	}
@@ -209,6 +217,8 @@ public class DownloadScript : MonoBehaviour {
 				updater.WaitForExit();
 			}
 
+			updater.Dispose();
+
 			downloadProgressPercent = 0;
 
 			GameObject.Find("OverMind").GetComponent<Startup>().RefreshThrowbackInfo();
@@ -220,7 +230,7 @@ public class DownloadScript : MonoBehaviour {
 
 			string[] versionToDelete = {"0", "0", "0"};
 
-			for(int counter = 0; counter < newLocalVersionNums.Length; counter++) {
+			for(int counter = 0; counter < newLocalVersionNums.Length && counter < versionToDelete.Length; counter++) {
 				versionToDelete[counter] = newLocalVersionNums[counter];
 			}
 

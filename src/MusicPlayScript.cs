@@ -112,9 +112,13 @@ public class MusicPlayScript : MonoBehaviour {
 	IEnumerator LoadMusic() {
 		string applicationPath = Application.dataPath;
 		
-		// The previous clip is destroyed before loading another so clips do not accumulate.
+		// The previous clip and its loader are released before loading another so they do not
+		// accumulate.
 		if(musicSource.clip != null) {
 			Destroy(musicSource.clip);
+		}
+		if(filePath != null) {
+			filePath.Dispose();
 		}
 		
 		// Drops the last 14 characters of the data path to reach the install folder; the track

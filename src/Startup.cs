@@ -230,10 +230,10 @@ public class Startup : MonoBehaviour
         string[] vSplitC = new[] { "." };
         string[] vSplit = GameObject.Find("OverMind").GetComponent<OverMind>().ModVersion.Split(vSplitC, System.StringSplitOptions.RemoveEmptyEntries);
         // A version with fewer than three parts is padded with zeros. For example, "1.2" becomes
-        // parts 1, 2 and 0, and the file deleted is "TB_Update120.exe". More than three parts
-        // overflows the array and throws.
+        // parts 1, 2 and 0, and the file deleted is "TB_Update120.exe". Parts past the third are
+        // left out.
         string[] vSysSplit = new[] { "0", "0", "0" };
-        for (int i = 0; i < vSplit.Length; i++)
+        for (int i = 0; i < vSplit.Length && i < vSysSplit.Length; i++)
         {
             vSysSplit[i] = vSplit[i];
         }
@@ -335,7 +335,7 @@ public class Startup : MonoBehaviour
 
     /// <summary>
     /// Reloads the mod info after it changes, for example after an update. The mission list is
-    /// appended to, not cleared, so each call duplicates the entries already there.
+    /// read anew.
     /// </summary>
     public void RefreshThrowbackInfo()
     {
@@ -348,6 +348,7 @@ public class Startup : MonoBehaviour
             nScr.MusicLastSelected = iniprocessingunit.GetKeyValue("Main", "Mod_Music");
             nScr.ModVersion = iniprocessingunit.GetKeyValue("Main", "Mod_Ver");
             nScr.NewWeaponsEnabled = System.Convert.ToBoolean(iniprocessingunit.GetKeyValue("Launcher", "New_Weapons"));
+            nScr.listOfMissionTexts.Clear();
             for (int i = 1; i <= iniprocessingunit.GetNumberOfKeysInSection("Mission_Languages"); i++)
             {
                 nScr.listOfMissionTexts.Add(iniprocessingunit.GetKeyValue("Mission_Languages", "Mission" + i.ToString()));

@@ -26,6 +26,22 @@ public class StartExitTests
     }
 
     [Fact]
+    public void ModVersionOfFourPartsKeepsNewWeaponsOnAndDeletesTheOldUpdater()
+    {
+        using (Game game = new Game())
+        {
+            File.WriteAllText("mods/Throwback.ini", File.ReadAllText("mods/Throwback.ini")
+                .Replace("Mod_Ver=1.0.0", "Mod_Ver=1.0.0.1M").Replace("New_Weapons=False", "New_Weapons=True"));
+            File.WriteAllText("TB_Update100.exe", "old updater");
+            game.Start();
+
+            Assert.True(game.OverMind.NewWeaponsEnabled);
+            Assert.Equal("1.0.0.1M", game.OverMind.ModVersion);
+            Assert.False(File.Exists("TB_Update100.exe"));
+        }
+    }
+
+    [Fact]
     public void StartWithoutConfigWritesTheDefaults()
     {
         using (Game game = new Game().Start())

@@ -87,6 +87,26 @@ public class UpdateTests : IDisposable
     }
 
     [Fact]
+    public void ModVersionOfFourPartsIsComparedByItsFirstThree()
+    {
+        using (Game game = StartWith("1.2.1", "1.2.0.5"))
+            Assert.Contains("Download update", game.Screen(""));
+    }
+
+    [Fact]
+    public void DownloadThatFailsGivesConnectionFailedAndRunsNoUpdater()
+    {
+        using (Game game = StartWith("1.4.0", "1.2.0"))
+        {
+            game.Player.Run("click spr_Download");
+            WaitFor(game, () => game.Screen("").Contains("Connection failed"));
+
+            Assert.Contains("Connection failed", game.Screen(""));
+            Assert.Equal("1.2.0", game.OverMind.ModVersion);
+        }
+    }
+
+    [Fact]
     public void NoServerGivesConnectionFailed()
     {
         using (Game game = new Game().Start())

@@ -84,5 +84,7 @@ namespace UnityEngine
         {
             return File.Exists(file) ? new AudioClip { name = Path.GetFileNameWithoutExtension(file) } : null;
         }
+
+        public void Dispose() { }
     }
 }
