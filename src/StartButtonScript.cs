@@ -108,7 +108,7 @@ public class StartButtonScript : MonoBehaviour
 
 	void OnMouseUp()
 	{
-        //pokud se stahuje aktualizace, tlaèítko nefunguje
+        //pokud se stahuje aktualizace, tlačítko nefunguje
         if(GameObject.Find("spr_Download").GetComponent<DownloadScript>().downloadProgressPercent != 0)
         {
             // A nonzero download percentage blocks the launch entirely, so no files are copied and
@@ -116,9 +116,9 @@ public class StartButtonScript : MonoBehaviour
             return;
         }
 
-        //pøeposkládání textù misí
+        //přeposkládání textů misí
         string i;
-        //pro èeštinu
+        //pro češtinu
         if (overMindScript.LanguageSetting == "SVK")
         {
             // Slovak has no mission texts of its own, so Czech texts are used for it here and in
@@ -144,7 +144,7 @@ public class StartButtonScript : MonoBehaviour
                 "mods/Throwback/Missions/_Multiplayer/" + overMindScript.listOfMissionTexts[q] + "/texts.txt", 
                 true);
             }
-            //v opaèném pøípadì se kopíruje anglický zdroj
+            //v opačném případě se kopíruje anglický zdroj
             else
             {
                 // The English source is in a folder named "ENG" without the "#", unlike the other
@@ -156,7 +156,7 @@ public class StartButtonScript : MonoBehaviour
             }
         }
 
-        //rozlišení obrázkù panelu
+        //rozlišení obrázků panelu
         string[] fractionName = { "Amer", "Arab", "Rus" };
         // The panel images in the 1024 GameScreen folder are replaced by the set for the largest
         // supported width not above ResWidth. For example, a width of 1500 uses the 1440 set.
@@ -261,7 +261,7 @@ public class StartButtonScript : MonoBehaviour
             }
         }
 
-        //udìlání nového výbìru náhodné hudby
+        //udělání nového výběru náhodné hudby
         if (overMindScript.RandomMusic)
         {
             System.Random R1 = new System.Random();
@@ -270,7 +270,7 @@ public class StartButtonScript : MonoBehaviour
             overMindScript.MusicLastSelected = overMindScript.listOfMusicFiles[R1.Next(overMindScript.listOfMusicFiles.Length)];        
         }
 
-        //sestavení parametrù spuštìní
+        //sestavení parametrů spuštění
         string startPath = "Mod Throwback ";
         // The argument string is a fixed sequence of tokens: "Mod Throwback", then the language,
         // then optional flags, each followed by a space. Any language not listed here is passed as
@@ -317,7 +317,7 @@ public class StartButtonScript : MonoBehaviour
         // to Throwback.ini before the game reads it.
         nScr.ModSave();
 
-        //spuštìní binárky hry s nastavenými parametry
+        //spuštění binárky hry s nastavenými parametry
         Process.Start("OwarFull.exe", startPath);
         // The pressed sprite is reset to idle here because the launcher may keep running after the
         // game has started.

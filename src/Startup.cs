@@ -16,7 +16,7 @@ public class Startup : MonoBehaviour
         // This instance is reused for both the launcher config and the mod ini. Each use must
         // flush it first so that keys from one file do not leak into the other.
         iniprocessingunit = new IniReaderWriter();
-        //ini pro výbìr aktivních jazykù
+        //ini pro výběr aktivních jazyků
         languageProcessingUnit = new IniReaderWriter();  
     }
 
@@ -24,14 +24,14 @@ public class Startup : MonoBehaviour
     {
 
         //launcher inicializace: volba jazyka, skin, atd.
-        //zjištìní, zda existuje konfiguraèní soubor
+        //zjištění, zda existuje konfigurační soubor
         if (File.Exists("TB_Launcher_Config.ini"))
         {
             // A missing key or a non-boolean or non-numeric value throws here. The catch then
             // returns, which skips all the UI initialisation below.
             try
             {
-                //vyète zmìny konfigurace
+                //vyčte změny konfigurace
                 iniprocessingunit.ReadIniFile("TB_Launcher_Config.ini");
                 GameObject nObj = GameObject.Find("OverMind");
                 OverMind nScr = nObj.GetComponent<OverMind>();
@@ -57,7 +57,7 @@ public class Startup : MonoBehaviour
         }
         else
         {
-            //jinak se vtvoøí nová konfigurace
+            //jinak se vtvoří nová konfigurace
             try
             {
                 // With no config file present, the current OverMind defaults are written out as a
@@ -84,12 +84,12 @@ public class Startup : MonoBehaviour
             }
         }
 
-        //vyhledání možných jazykù
+        //vyhledání možných jazyků
         if (File.Exists("TB_Launcher_Lng.ini"))
         {
             try
             {
-                //zjištìní aktivních jazykù
+                //zjištění aktivních jazyků
                 languageProcessingUnit.ReadIniFile("TB_Launcher_Lng.ini");
             }
             catch (System.Exception exc)
@@ -101,7 +101,7 @@ public class Startup : MonoBehaviour
             }
         }
 
-        //angliètina je povinný zdroj
+        //angličtina je povinný zdroj
         languageProcessingUnit.AddNewSection("ENG");
         languageProcessingUnit.AddNewKey("ENG", "str_Language", "English");
         languageProcessingUnit.AddNewKey("ENG", "str_PlayGame", "Play");
@@ -124,12 +124,12 @@ public class Startup : MonoBehaviour
         languageProcessingUnit.AddNewKey("ENG", "str_DownloadProgress", "Downloading");
         
 
-        //aktualizace textù
+        //aktualizace textů
         gameObject.GetComponent<OverMind>().LanguageUpdate();
 
         // Clears the config data before the same instance reads the mod ini.
         iniprocessingunit.FlushIniData();
-        //zjištìní informací o modifikaci
+        //zjištění informací o modifikaci
         //základní info o modu
         if(File.Exists("mods/Throwback.ini"))
         {
@@ -216,7 +216,7 @@ public class Startup : MonoBehaviour
             nObj.GetComponent<MusicArrowScript>().SpriteUpdate();
         }
 
-        //zajištìní výbìru renderovaného tlaèítka u nových zbraní
+        //zajištění výběru renderovaného tlačítka u nových zbraní
         bool newWeaponsTemp = false;
         // If new weapons is enabled, the switch is toggled here and then toggled back below. The
         // two calls must stay paired so the setting ends unchanged, and the flag is recorded first
@@ -226,7 +226,7 @@ public class Startup : MonoBehaviour
             GameObject.Find("spr_NewWeaponsCheck").GetComponent<NewWeaponsScript>().NewWeaponsSwitch();
             newWeaponsTemp = true;
         }
-        //odstranìní starého updateru
+        //odstranění starého updateru
         string[] vSplitC = new[] { "." };
         string[] vSplit = GameObject.Find("OverMind").GetComponent<OverMind>().ModVersion.Split(vSplitC, System.StringSplitOptions.RemoveEmptyEntries);
         // A version with fewer than three parts is padded with zeros. For example, "1.2" becomes
@@ -244,7 +244,7 @@ public class Startup : MonoBehaviour
         {
             GameObject.Find("spr_NewWeaponsCheck").GetComponent<NewWeaponsScript>().NewWeaponsSwitch();
         }
-        //aktualizace grafiky ostatních objektù
+        //aktualizace grafiky ostatních objektů
         GameObject.Find("spr_Download").GetComponent<DownloadScript>().ModVersionCheck();
         GameObject.Find("spr_LanguageMenu").GetComponent<LanguageMenuScript>().SpriteUpdate();
         GameObject.Find("spr_BottomBar").GetComponent<BottomBarScript>().SpriteUpdate();
@@ -313,7 +313,7 @@ public class Startup : MonoBehaviour
     /// </summary>
     public void ModSave()
     {
-        //uloží nastavení do informaèního databázového souboru modu
+        //uloží nastavení do informačního databázového souboru modu
         try
         {
             GameObject nObj = GameObject.Find("OverMind");
