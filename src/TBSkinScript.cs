@@ -9,12 +9,12 @@ public class TBSkinScript : MonoBehaviour
 	{
 		// GameObject.Find matches only active objects by exact name; if one is missing or
 		// inactive, the chained call throws and later redraws are skipped.
-		OverMind o = GameObject.Find("OverMind").GetComponent<OverMind>();
+		OverMind overMindScript = GameObject.Find("OverMind").GetComponent<OverMind>();
 		// The skin and text colours change before any redraw below, so every SpriteUpdate call
 		// runs after the change.
-		o.SkinSetting = "tb";
-		o.MainTextStyle.normal.textColor = Color.white;
-		o.SettingsTextStyle.normal.textColor = Color.white;
+		overMindScript.SkinSetting = "tb";
+		overMindScript.MainTextStyle.normal.textColor = Color.white;
+		overMindScript.SettingsTextStyle.normal.textColor = Color.white;
 		GameObject.Find("spr_BottomBar").GetComponent<BottomBarScript>().SpriteUpdate();
 		GameObject.Find("spr_RightBar").GetComponent<RightBarScript>().SpriteUpdate();
 		GameObject.Find("spr_ExitButton").GetComponent<ExitButton>().SpriteUpdate();
@@ -39,26 +39,26 @@ public class TBSkinScript : MonoBehaviour
 		GameObject.Find("spr_MusicLine").GetComponent<MusicLineScript>().SpriteUpdate();
 		// FindGameObjectsWithTag returns only active objects, so hidden popup items keep their old
 		// look. An empty result skips the loop.
-		GameObject[] xx = GameObject.FindGameObjectsWithTag("LangMenu");
-		foreach (GameObject x in xx)
+		GameObject[] langPopMenuObjects = GameObject.FindGameObjectsWithTag("LangMenu");
+		foreach (GameObject langPopMenuObject in langPopMenuObjects)
 		{
 			// Every tagged object must carry this component, or the loop throws partway through.
-			x.GetComponent<LanguagePopupMenuScript>().SpriteUpdate();
+			langPopMenuObject.GetComponent<LanguagePopupMenuScript>().SpriteUpdate();
 		}
-		GameObject[] yy = GameObject.FindGameObjectsWithTag("LangArrow");
-		foreach (GameObject y in yy)
+		GameObject[] langArrowObjects = GameObject.FindGameObjectsWithTag("LangArrow");
+		foreach (GameObject langArrowObject in langArrowObjects)
 		{
-			y.GetComponent<LanguageArrowScript>().SpriteUpdate();
+			langArrowObject.GetComponent<LanguageArrowScript>().SpriteUpdate();
 		}
-		GameObject[] zz = GameObject.FindGameObjectsWithTag("MusMenu");
-		foreach (GameObject z in zz)
+		GameObject[] musPopMenuObjects = GameObject.FindGameObjectsWithTag("MusMenu");
+		foreach (GameObject musPopMenuObject in musPopMenuObjects)
 		{
-			z.GetComponent<MusicPopupMenuScript>().SpriteUpdate();
+			musPopMenuObject.GetComponent<MusicPopupMenuScript>().SpriteUpdate();
 		}
-		GameObject[] aaa = GameObject.FindGameObjectsWithTag("MusArrow");
-		foreach (GameObject aa in aaa)
+		GameObject[] musArrowObjects = GameObject.FindGameObjectsWithTag("MusArrow");
+		foreach (GameObject musArrowObject in musArrowObjects)
 		{
-			aa.GetComponent<MusicArrowScript>().SpriteUpdate();
+			musArrowObject.GetComponent<MusicArrowScript>().SpriteUpdate();
 		}
      }
 }
