@@ -26,10 +26,10 @@ public class LanguageArrowScript : MonoBehaviour {
 			if(languageIndex < border - 1) {
 				languageIndex++;
 
-				GameObject[] langArrowsArray = GameObject.FindGameObjectsWithTag("LangMenu");
+				GameObject[] langMenuRows = GameObject.FindGameObjectsWithTag("LangMenu");
 
-				foreach(GameObject langArrow in langArrowsArray) {
-					langArrow.GetComponent<LanguagePopupMenuScript>().positionNumber++;
+				foreach(GameObject langMenuRow in langMenuRows) {
+					langMenuRow.GetComponent<LanguagePopupMenuScript>().positionNumber++;
 				}
 			}
 		}
@@ -37,10 +37,10 @@ public class LanguageArrowScript : MonoBehaviour {
 			if(languageIndex > 4) {
 				languageIndex--;
 
-				GameObject[] langArrowsArray = GameObject.FindGameObjectsWithTag("LangMenu");
+				GameObject[] langMenuRows = GameObject.FindGameObjectsWithTag("LangMenu");
 
-				foreach(GameObject langArrow in langArrowsArray) {
-					langArrow.GetComponent<LanguagePopupMenuScript>().positionNumber--;
+				foreach(GameObject langMenuRow in langMenuRows) {
+					langMenuRow.GetComponent<LanguagePopupMenuScript>().positionNumber--;
 				}
 			}
 		}

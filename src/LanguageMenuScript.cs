@@ -55,11 +55,11 @@ public class LanguageMenuScript : MonoBehaviour {
 
 		GameObject.Find("spr_Download").GetComponent<DownloadScript>().ButtonEnable();
 
-		GameObject[] langArrowsArray = GameObject.FindGameObjectsWithTag("LangMenu");
+		GameObject[] langMenuRows = GameObject.FindGameObjectsWithTag("LangMenu");
 
-		foreach(GameObject langArrow in langArrowsArray) {
-			langArrow.GetComponent<LanguagePopupMenuScript>().positionNumber -= (LanguageArrowScript.languageIndex - 4);
-			langArrow.GetComponent<LanguagePopupMenuScript>().SpriteUpdate();
+		foreach(GameObject langMenuRow in langMenuRows) {
+			langMenuRow.GetComponent<LanguagePopupMenuScript>().positionNumber -= (LanguageArrowScript.languageIndex - 4);
+			langMenuRow.GetComponent<LanguagePopupMenuScript>().SpriteUpdate();
 		}
 
 		GameObject[] langArrows = GameObject.FindGameObjectsWithTag("LangArrow");

@@ -18,8 +18,7 @@ public class LanguagePopupMenuScript : MonoBehaviour {
 	void Awake() {
 		// The row slot is taken from the scene Y position truncated to int, so moving a row in the
 		// scene to another Y leaves positionNumber at 0 and newSprites null.
-		float tempPosY = renderer.gameObject.transform.position.y;
-		switch ((int)tempPosY) {
+		switch ((int)transform.position.y) {
 		case -82:
 			positionNumber = 0;
 			newSprites = Resources.LoadAll("lang_menu_top");
@@ -42,9 +41,9 @@ public class LanguagePopupMenuScript : MonoBehaviour {
 			break;
 		}
 		
-		GameObject tempGameObject = GameObject.Find("OverMind");
-		overMindScript = tempGameObject.GetComponent<OverMind>();
-		startupScript = tempGameObject.GetComponent<Startup>();
+		GameObject overMindInstance = GameObject.Find("OverMind");
+		overMindScript = overMindInstance.GetComponent<OverMind>();
+		startupScript = overMindInstance.GetComponent<Startup>();
 	}
 	
 	public void SpriteUpdate() {
@@ -130,12 +129,12 @@ public class LanguagePopupMenuScript : MonoBehaviour {
 		GameObject.Find("spr_LanguageMenu").GetComponent<LanguageMenuScript>().langMenuOpened = false;
 		GameObject.Find("spr_Download").GetComponent<DownloadScript>().ButtonEnable();
 		
-		GameObject[] tempArray = GameObject.FindGameObjectsWithTag("LangMenu");
-		foreach (GameObject tempVal in tempArray) {
+		GameObject[] langMenuRows = GameObject.FindGameObjectsWithTag("LangMenu");
+		foreach (GameObject langMenuRow in langMenuRows) {
 			// Undoes the scroll so positionNumber returns to 0..4, e.g. languageIndex 6 takes each
 			// row back by 2; languageIndex must be reset only after this.
-			tempVal.GetComponent<LanguagePopupMenuScript>().positionNumber -= LanguageArrowScript.languageIndex - 4;
-			tempVal.GetComponent<LanguagePopupMenuScript>().SpriteUpdate();
+			langMenuRow.GetComponent<LanguagePopupMenuScript>().positionNumber -= LanguageArrowScript.languageIndex - 4;
+			langMenuRow.GetComponent<LanguagePopupMenuScript>().SpriteUpdate();
 		}
 		
 		LanguageArrowScript.languageIndex = 4;

@@ -15,8 +15,7 @@ public class MusicArrowScript : MonoBehaviour {
 	public static int musicIndex = 4;
 	
 	void Awake() {
-		float tempPosY = renderer.gameObject.transform.position.y;
-		switch ((int)tempPosY) {
+		switch ((int)transform.position.y) {
 		case 52:
 			border = 0;
 			break;
@@ -34,9 +33,9 @@ public class MusicArrowScript : MonoBehaviour {
 			if (musicIndex < border - 1) {
 				musicIndex++;
 				
-				GameObject[] tempArray = GameObject.FindGameObjectsWithTag("MusMenu");
-				foreach (GameObject tempVal in tempArray) {
-					tempVal.GetComponent<MusicPopupMenuScript>().positionNumber++;
+				GameObject[] musicMenuRows = GameObject.FindGameObjectsWithTag("MusMenu");
+				foreach (GameObject musicMenuRow in musicMenuRows) {
+					musicMenuRow.GetComponent<MusicPopupMenuScript>().positionNumber++;
 				}
 			}
 		}
@@ -45,9 +44,9 @@ public class MusicArrowScript : MonoBehaviour {
 			if (musicIndex > 4) {
 				musicIndex--;
 				
-				GameObject[] tempArray = GameObject.FindGameObjectsWithTag("MusMenu");
-				foreach (GameObject tempVal in tempArray) {
-					tempVal.GetComponent<MusicPopupMenuScript>().positionNumber--;
+				GameObject[] musicMenuRows = GameObject.FindGameObjectsWithTag("MusMenu");
+				foreach (GameObject musicMenuRow in musicMenuRows) {
+					musicMenuRow.GetComponent<MusicPopupMenuScript>().positionNumber--;
 				}
 			}
 		}

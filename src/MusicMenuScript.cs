@@ -14,8 +14,8 @@ public class MusicMenuScript : MonoBehaviour {
 	void Awake() {
 		newSprites = Resources.LoadAll("lng_arrow");
 		
-		GameObject tempGameObject = GameObject.Find("OverMind");
-		overMindScript = tempGameObject.GetComponent<OverMind>();
+		GameObject overMindInstance = GameObject.Find("OverMind");
+		overMindScript = overMindInstance.GetComponent<OverMind>();
 	}
 	
 	void OnGUI () {
@@ -90,17 +90,17 @@ public class MusicMenuScript : MonoBehaviour {
 		// Toggle first: row SpriteUpdate reads musicMenuOpened to show or hide the rows.
 		musicMenuOpened = !musicMenuOpened;
 		
-		GameObject[] tempArray = GameObject.FindGameObjectsWithTag("MusMenu");
-		foreach (GameObject tempVal in tempArray) {
+		GameObject[] musicMenuRows = GameObject.FindGameObjectsWithTag("MusMenu");
+		foreach (GameObject musicMenuRow in musicMenuRows) {
 			// Resets any scroll so rows return to 0..4 before musicIndex goes back to 4; the reset
 			// must follow this loop.
-			tempVal.GetComponent<MusicPopupMenuScript>().positionNumber -= MusicArrowScript.musicIndex - 4;
-			tempVal.GetComponent<MusicPopupMenuScript>().SpriteUpdate();
+			musicMenuRow.GetComponent<MusicPopupMenuScript>().positionNumber -= MusicArrowScript.musicIndex - 4;
+			musicMenuRow.GetComponent<MusicPopupMenuScript>().SpriteUpdate();
 		}
 		
-		GameObject[] tempArray2 = GameObject.FindGameObjectsWithTag("MusArrow");
-		foreach (GameObject tempVal in tempArray2) {
-			tempVal.GetComponent<MusicArrowScript>().SpriteUpdate();
+		GameObject[] musicArrows = GameObject.FindGameObjectsWithTag("MusArrow");
+		foreach (GameObject musicArrow in musicArrows) {
+			musicArrow.GetComponent<MusicArrowScript>().SpriteUpdate();
 		}
 		
 		MusicArrowScript.musicIndex = 4;

@@ -18,8 +18,8 @@ public class MusicPlayScript : MonoBehaviour {
 		musicSource = gameObject.AddComponent<AudioSource>();
 		musicSource.volume = 0.5f;
 		
-		GameObject tempGameObject = GameObject.Find("OverMind");
-		overMindScript = tempGameObject.GetComponent<OverMind>();
+		GameObject overMindInstance = GameObject.Find("OverMind");
+		overMindScript = overMindInstance.GetComponent<OverMind>();
 	}
 	
 	public void ButtonEnable() {

@@ -15,8 +15,7 @@ public class MusicPopupMenuScript : MonoBehaviour {
 	void Awake() {
 		// Row slot comes from the truncated scene Y; an unmatched Y leaves positionNumber 0 and
 		// newSprites null.
-		float tempPosY = renderer.gameObject.transform.position.y;
-		switch ((int)tempPosY) {
+		switch ((int)transform.position.y) {
 		case 52:
 			positionNumber = 0;
 			newSprites = Resources.LoadAll("music_menu_top");
@@ -39,8 +38,8 @@ public class MusicPopupMenuScript : MonoBehaviour {
 			break;
 		}
 		
-		GameObject tempGameObject = GameObject.Find("OverMind");
-		overMindScript = tempGameObject.GetComponent<OverMind>();
+		GameObject overMindInstance = GameObject.Find("OverMind");
+		overMindScript = overMindInstance.GetComponent<OverMind>();
 	}
 	
 	public void SpriteUpdate() {
@@ -118,11 +117,11 @@ public class MusicPopupMenuScript : MonoBehaviour {
 		}
 		GameObject.Find("spr_MusicMenu").GetComponent<MusicMenuScript>().musicMenuOpened = false;
 		
-		GameObject[] tempArray = GameObject.FindGameObjectsWithTag("MusMenu");
-		foreach (GameObject tempVal in tempArray) {
+		GameObject[] musicMenuRows = GameObject.FindGameObjectsWithTag("MusMenu");
+		foreach (GameObject musicMenuRow in musicMenuRows) {
 			// Undo the scroll before musicIndex is reset, so rows return to 0..4.
-			tempVal.GetComponent<MusicPopupMenuScript>().positionNumber -= MusicArrowScript.musicIndex - 4;
-			tempVal.GetComponent<MusicPopupMenuScript>().SpriteUpdate();
+			musicMenuRow.GetComponent<MusicPopupMenuScript>().positionNumber -= MusicArrowScript.musicIndex - 4;
+			musicMenuRow.GetComponent<MusicPopupMenuScript>().SpriteUpdate();
 		}
 		
 		MusicArrowScript.musicIndex = 4;

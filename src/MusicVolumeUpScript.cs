@@ -11,8 +11,8 @@ public class MusicVolumeUpScript : MonoBehaviour {
 	void Awake() {
 		newSprites = Resources.LoadAll("music_button");
 		
-		GameObject tempGameObject = GameObject.Find("OverMind");
-		overMindScript = tempGameObject.GetComponent<OverMind>();
+		GameObject overMindInstance = GameObject.Find("OverMind");
+		overMindScript = overMindInstance.GetComponent<OverMind>();
 	}
 	
 	public void ButtonEnable() {
