@@ -56,12 +56,12 @@ public class CustomResolutionScript : MonoBehaviour {
 	public void SpriteUpdate () {
 
 		var currentRenderer = GetComponent<SpriteRenderer>();
-		bool tchk = overMindScript.CustomResolution;
+		bool isChecked = overMindScript.CustomResolution;
 
 		switch(overMindScript.SkinSetting) {
 
 			case "tb":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[2];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[1];
@@ -69,7 +69,7 @@ public class CustomResolutionScript : MonoBehaviour {
 					break;
 
 			case "am":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[4];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[3];
@@ -77,7 +77,7 @@ public class CustomResolutionScript : MonoBehaviour {
 					break;
 
 			case "ru":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[6];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[5];
@@ -85,7 +85,7 @@ public class CustomResolutionScript : MonoBehaviour {
 					break;
 
 			case "ow":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[8];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[7];
@@ -93,7 +93,7 @@ public class CustomResolutionScript : MonoBehaviour {
 					break;
 
 			case "ar":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[10];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[9];

@@ -92,10 +92,10 @@ public class DownloadScript : MonoBehaviour {
 		string[] localVersionNumbers = overMindScript.ModVersion.Split(separator, 
 				StringSplitOptions.RemoveEmptyEntries);
 
-		string[] localVersionVerifier = {"0", "0", "0"};
+		string[] paddedLocalVersion = {"0", "0", "0"};
 
-		for(int counter = 0; counter < localVersionNumbers.Length && counter < localVersionVerifier.Length; counter++) {
-			localVersionVerifier[counter] = localVersionNumbers[counter];
+		for(int counter = 0; counter < localVersionNumbers.Length && counter < paddedLocalVersion.Length; counter++) {
+			paddedLocalVersion[counter] = localVersionNumbers[counter];
 		}
 
 		if(newWeaponsIsSwitchedOn)
@@ -119,7 +119,7 @@ public class DownloadScript : MonoBehaviour {
 
 			for(int subCounter = 0; subCounter < depth; subCounter++) {
 				if(Convert.ToInt32(currentServerVersion[subCounter]) >
-						Convert.ToInt32(localVersionVerifier[subCounter])) {
+						Convert.ToInt32(paddedLocalVersion[subCounter])) {
 					serverState = 4;
 					versionToDownload = 
 						currentServerVersion[0] + 
@@ -128,7 +128,7 @@ public class DownloadScript : MonoBehaviour {
 					return;
 				}
 				else if(Convert.ToInt32(currentServerVersion[subCounter]) <
-						Convert.ToInt32(localVersionVerifier[subCounter])) {
+						Convert.ToInt32(paddedLocalVersion[subCounter])) {
 					break;
 				}
 			}

@@ -51,12 +51,12 @@ public class ExitAfterStartScript : MonoBehaviour {
 	public void SpriteUpdate () {
 
 		var currentRenderer = GetComponent<SpriteRenderer>();
-		bool tchk = overMindScript.ExitAfterStart;
+		bool isChecked = overMindScript.ExitAfterStart;
 
 		switch(overMindScript.SkinSetting) {
 
 			case "tb":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[2];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[1];
@@ -64,7 +64,7 @@ public class ExitAfterStartScript : MonoBehaviour {
 					break;
 
 			case "am":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[4];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[3];
@@ -72,7 +72,7 @@ public class ExitAfterStartScript : MonoBehaviour {
 					break;
 
 			case "ru":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[6];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[5];
@@ -80,7 +80,7 @@ public class ExitAfterStartScript : MonoBehaviour {
 					break;
 
 			case "ow":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[8];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[7];
@@ -88,7 +88,7 @@ public class ExitAfterStartScript : MonoBehaviour {
 					break;
 
 			case "ar":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[10];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[9];

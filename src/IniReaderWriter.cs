@@ -46,12 +46,12 @@ public class IniReaderWriter {
 					currentSection++;
 				}
 				else {
-					string[] validLineVerifier;
+					string[] keyAndValue;
 					char[] charDelimiters = {'='};
 
-					validLineVerifier = line.Split(charDelimiters, StringSplitOptions.RemoveEmptyEntries);
+					keyAndValue = line.Split(charDelimiters, StringSplitOptions.RemoveEmptyEntries);
 
-					if(validLineVerifier.Length != 2) {
+					if(keyAndValue.Length != 2) {
 						throw new InvalidIniDataException(string.Format("Invalid format of data on the line {0}.", lineCounter));
 					}
 
@@ -59,7 +59,7 @@ public class IniReaderWriter {
 						throw new InvalidIniDataException(string.Format("Line {0} is not inside valid section.", lineCounter));
 					}
 
-					listofsections[currentSection].AddKey(validLineVerifier[0].Trim(), validLineVerifier[1].Trim());
+					listofsections[currentSection].AddKey(keyAndValue[0].Trim(), keyAndValue[1].Trim());
 				}
 			}
 		}

@@ -10,7 +10,7 @@ public class MusicPlayScript : MonoBehaviour {
 	private Object[] newSprites;
 	private OverMind overMindScript;
 	private AudioSource musicSource;
-	private WWW filePath;
+	private WWW musicLoader;
 	
 	void Awake() {
 		newSprites = Resources.LoadAll("music_button");
@@ -117,17 +117,17 @@ public class MusicPlayScript : MonoBehaviour {
 		if(musicSource.clip != null) {
 			Destroy(musicSource.clip);
 		}
-		if(filePath != null) {
-			filePath.Dispose();
+		if(musicLoader != null) {
+			musicLoader.Dispose();
 		}
 		
 		// Drops the last 14 characters of the data path to reach the install folder; the track
 		// file is the selected name plus ".wav".
-		filePath = new WWW("file:///" + applicationPath.Remove(applicationPath.Length - 14) + "mods/Throwback/Sound/Hudba/" + overMindScript.MusicLastSelected + ".wav");
+		musicLoader = new WWW("file:///" + applicationPath.Remove(applicationPath.Length - 14) + "mods/Throwback/Sound/Hudba/" + overMindScript.MusicLastSelected + ".wav");
 		// Waits for the file read to finish before asking for the clip.
-		yield return filePath;
+		yield return musicLoader;
 		
-		musicSource.clip = filePath.GetAudioClip(false);
+		musicSource.clip = musicLoader.GetAudioClip(false);
 		musicSource.Play();
 
 	}

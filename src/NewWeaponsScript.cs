@@ -49,12 +49,12 @@ public class NewWeaponsScript : MonoBehaviour {
 	public void SpriteUpdate () {
 		
 		var currentRenderer = GetComponent<SpriteRenderer>();
-		bool tchk = overMindScript.NewWeaponsEnabled;
+		bool isChecked = overMindScript.NewWeaponsEnabled;
 		
 		switch(overMindScript.SkinSetting) {
 			
 		case "tb":
-			if (tchk) {
+			if (isChecked) {
 				currentRenderer.sprite = (Sprite)newSprites[2];
 			} else {
 				currentRenderer.sprite = (Sprite)newSprites[1];
@@ -62,7 +62,7 @@ public class NewWeaponsScript : MonoBehaviour {
 			break;
 			
 		case "am":
-			if (tchk) {
+			if (isChecked) {
 				currentRenderer.sprite = (Sprite)newSprites[4];
 			} else {
 				currentRenderer.sprite = (Sprite)newSprites[3];
@@ -70,7 +70,7 @@ public class NewWeaponsScript : MonoBehaviour {
 			break;
 			
 		case "ru":
-			if (tchk) {
+			if (isChecked) {
 				currentRenderer.sprite = (Sprite)newSprites[6];
 			} else {
 				currentRenderer.sprite = (Sprite)newSprites[5];
@@ -78,7 +78,7 @@ public class NewWeaponsScript : MonoBehaviour {
 			break;
 			
 		case "ow":
-			if (tchk) {
+			if (isChecked) {
 				currentRenderer.sprite = (Sprite)newSprites[8];
 			} else {
 				currentRenderer.sprite = (Sprite)newSprites[7];
@@ -86,7 +86,7 @@ public class NewWeaponsScript : MonoBehaviour {
 			break;
 			
 		case "ar":
-			if (tchk) {
+			if (isChecked) {
 				currentRenderer.sprite = (Sprite)newSprites[10];
 			} else {
 				currentRenderer.sprite = (Sprite)newSprites[9];

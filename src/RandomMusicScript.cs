@@ -50,12 +50,12 @@ public class RandomMusicScript : MonoBehaviour {
 	public void SpriteUpdate () {
 
 		var currentRenderer = GetComponent<SpriteRenderer>();
-		bool tchk = overMindScript.RandomMusic;
+		bool isChecked = overMindScript.RandomMusic;
 
 		switch(overMindScript.SkinSetting) {
 
 			case "tb":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[2];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[1];
@@ -63,7 +63,7 @@ public class RandomMusicScript : MonoBehaviour {
 					break;
 
 			case "am":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[4];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[3];
@@ -71,7 +71,7 @@ public class RandomMusicScript : MonoBehaviour {
 					break;
 
 			case "ru":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[6];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[5];
@@ -79,7 +79,7 @@ public class RandomMusicScript : MonoBehaviour {
 					break;
 
 			case "ow":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[8];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[7];
@@ -87,7 +87,7 @@ public class RandomMusicScript : MonoBehaviour {
 					break;
 
 			case "ar":
-					if (tchk) {
+					if (isChecked) {
 						currentRenderer.sprite = (Sprite)newSprites[10];
 					} else {
 						currentRenderer.sprite = (Sprite)newSprites[9];

@@ -117,17 +117,17 @@ public class StartButtonScript : MonoBehaviour
         }
 
         //přeposkládání textů misí
-        string i;
+        string missionLanguage;
         //pro češtinu
         if (overMindScript.LanguageSetting == "SVK")
         {
             // Slovak has no mission texts of its own, so Czech texts are used for it here and in
             // the launch language below.
-            i = "CZE";
+            missionLanguage = "CZE";
         }
         else
         {
-            i = overMindScript.LanguageSetting;
+            missionLanguage = overMindScript.LanguageSetting;
         }
         
         // Every listed mission gets its texts.txt overwritten on each launch. The order matters
@@ -135,12 +135,12 @@ public class StartButtonScript : MonoBehaviour
         for(int q = 0; q < overMindScript.listOfMissionTexts.Count; q++)
         {
             //pokud je struktura složek správná a existuje požadovaný jazykový zdroj, kopíruje se do misí
-            if(i != "ENG" && File.Exists("mods/Throwback/Missions/_Multiplayer/" + overMindScript.listOfMissionTexts[q] + "/#" + i + "/texts.txt"))
+            if(missionLanguage != "ENG" && File.Exists("mods/Throwback/Missions/_Multiplayer/" + overMindScript.listOfMissionTexts[q] + "/#" + missionLanguage + "/texts.txt"))
             {
                 // Only the "#XXX" language folder is used here, and only if it exists. English and
                 // any missing translation fall through to the fallback copy.
                 File.Copy(
-                "mods/Throwback/Missions/_Multiplayer/" + overMindScript.listOfMissionTexts[q] + "/#" + i + "/texts.txt",
+                "mods/Throwback/Missions/_Multiplayer/" + overMindScript.listOfMissionTexts[q] + "/#" + missionLanguage + "/texts.txt",
                 "mods/Throwback/Missions/_Multiplayer/" + overMindScript.listOfMissionTexts[q] + "/texts.txt", 
                 true);
             }
@@ -264,14 +264,14 @@ public class StartButtonScript : MonoBehaviour
         //udělání nového výběru náhodné hudby
         if (overMindScript.RandomMusic)
         {
-            System.Random R1 = new System.Random();
+            System.Random random = new System.Random();
             // A new title track is drawn on every launch. An empty listOfMusicFiles makes Next
             // return 0, and the index then throws.
-            overMindScript.MusicLastSelected = overMindScript.listOfMusicFiles[R1.Next(overMindScript.listOfMusicFiles.Length)];        
+            overMindScript.MusicLastSelected = overMindScript.listOfMusicFiles[random.Next(overMindScript.listOfMusicFiles.Length)];        
         }
 
         //sestavení parametrů spuštění
-        string startPath = "Mod Throwback ";
+        string startArguments = "Mod Throwback ";
         // The argument string is a fixed sequence of tokens: "Mod Throwback", then the language,
         // then optional flags, each followed by a space. Any language not listed here is passed as
         // English.
@@ -279,35 +279,35 @@ public class StartButtonScript : MonoBehaviour
            overMindScript.LanguageSetting == "GER" || overMindScript.LanguageSetting == "ITA" || overMindScript.LanguageSetting == "JAP" || 
            overMindScript.LanguageSetting == "RUS" || overMindScript.LanguageSetting == "SPA")
         {
-            startPath += "#" + overMindScript.LanguageSetting + " ";
+            startArguments += "#" + overMindScript.LanguageSetting + " ";
         }
         else if(overMindScript.LanguageSetting == "SVK")
         {
-            startPath += "#CZE ";
+            startArguments += "#CZE ";
         }
         else
         {
-            startPath += "#ENG ";
+            startArguments += "#ENG ";
         }
         if (overMindScript.SkipLaunchAndIntro)
         {
-            startPath += "Skip ";
+            startArguments += "Skip ";
         }
         if (overMindScript.CustomResolution)
         {
             // The width and height are appended whenever CustomResolution is set, even if they are
             // below the 1280 threshold used for the images above.
-            startPath += "CustomRes " + overMindScript.ResWidth + " " + overMindScript.ResHeight + " ";
+            startArguments += "CustomRes " + overMindScript.ResWidth + " " + overMindScript.ResHeight + " ";
         }
         if(overMindScript.LaunchInWindow)
         {
-            startPath += "Window ";
+            startArguments += "Window ";
         }
         if(overMindScript.WindowBorder)
         {
             // "Border" goes last and has no trailing space, so any flag appended after it would
             // need a leading space.
-            startPath += "Border";  
+            startArguments += "Border";  
         }
 
         //uložení nastavení modu
@@ -318,7 +318,7 @@ public class StartButtonScript : MonoBehaviour
         nScr.ModSave();
 
         //spuštění binárky hry s nastavenými parametry
-        Process.Start("OwarFull.exe", startPath);
+        Process.Start("OwarFull.exe", startArguments);
         // The pressed sprite is reset to idle here because the launcher may keep running after the
         // game has started.
         SpriteUpdate();

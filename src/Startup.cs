@@ -217,30 +217,30 @@ public class Startup : MonoBehaviour
         }
 
         //zajištění výběru renderovaného tlačítka u nových zbraní
-        bool newWeaponsTemp = false;
+        bool newWeaponsIsSwitchedOn = false;
         // If new weapons is enabled, the switch is toggled here and then toggled back below. The
         // two calls must stay paired so the setting ends unchanged, and the flag is recorded first
         // because the toggle can change it.
         if (GameObject.Find("OverMind").GetComponent<OverMind>().NewWeaponsEnabled)
         {
             GameObject.Find("spr_NewWeaponsCheck").GetComponent<NewWeaponsScript>().NewWeaponsSwitch();
-            newWeaponsTemp = true;
+            newWeaponsIsSwitchedOn = true;
         }
         //odstranění starého updateru
-        string[] vSplitC = new[] { "." };
-        string[] vSplit = GameObject.Find("OverMind").GetComponent<OverMind>().ModVersion.Split(vSplitC, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] versionSeparator = new[] { "." };
+        string[] versionParts = GameObject.Find("OverMind").GetComponent<OverMind>().ModVersion.Split(versionSeparator, System.StringSplitOptions.RemoveEmptyEntries);
         // A version with fewer than three parts is padded with zeros. For example, "1.2" becomes
         // parts 1, 2 and 0, and the file deleted is "TB_Update120.exe". Parts past the third are
         // left out.
-        string[] vSysSplit = new[] { "0", "0", "0" };
-        for (int i = 0; i < vSplit.Length && i < vSysSplit.Length; i++)
+        string[] paddedVersion = new[] { "0", "0", "0" };
+        for (int i = 0; i < versionParts.Length && i < paddedVersion.Length; i++)
         {
-            vSysSplit[i] = vSplit[i];
+            paddedVersion[i] = versionParts[i];
         }
         // The parts are joined with no separator, so "1.2.10" and "1.21.0" produce the same name.
-        File.Delete("TB_Update" + vSysSplit[0] + vSysSplit[1] + vSysSplit[2] + ".exe");
+        File.Delete("TB_Update" + paddedVersion[0] + paddedVersion[1] + paddedVersion[2] + ".exe");
 
-        if(newWeaponsTemp)
+        if(newWeaponsIsSwitchedOn)
         {
             GameObject.Find("spr_NewWeaponsCheck").GetComponent<NewWeaponsScript>().NewWeaponsSwitch();
         }
