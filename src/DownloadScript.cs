@@ -83,7 +83,7 @@ public class DownloadScript : MonoBehaviour {
 
 		bool newWeaponsIsSwitchedOn = false;
 
-		if(GameObject.Find("OverMind").GetComponent<OverMind>().NewWeaponsEnabled) {
+		if(overMindScript.NewWeaponsEnabled) {
 			GameObject.Find("spr_NewWeaponsCheck").GetComponent<NewWeaponsScript>().NewWeaponsSwitch();
 			newWeaponsIsSwitchedOn = true;
 		}
@@ -115,9 +115,7 @@ public class DownloadScript : MonoBehaviour {
 				serverVersionNumbers[counter].Split(separator, 
 						StringSplitOptions.RemoveEmptyEntries);
 
-			int depth = 3;
-
-			for(int subCounter = 0; subCounter < depth; subCounter++) {
+			for(int subCounter = 0; subCounter < paddedLocalVersion.Length; subCounter++) {
 				if(Convert.ToInt32(currentServerVersion[subCounter]) >
 						Convert.ToInt32(paddedLocalVersion[subCounter])) {
 					serverState = 4;
@@ -200,7 +198,7 @@ public class DownloadScript : MonoBehaviour {
 
 	void Update() {
 		if(downloadIsFinished) {
-			if(GameObject.Find("OverMind").GetComponent<OverMind>().NewWeaponsEnabled) {
+			if(overMindScript.NewWeaponsEnabled) {
 				GameObject.Find("spr_NewWeaponsCheck").GetComponent<NewWeaponsScript>().NewWeaponsSwitch();
 			}
 
@@ -226,7 +224,7 @@ public class DownloadScript : MonoBehaviour {
 			ModVersionCheck();
 
 			char[] separator = {'.'};
-			string[] newLocalVersionNums = GameObject.Find("OverMind").GetComponent<OverMind>().ModVersion.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+			string[] newLocalVersionNums = overMindScript.ModVersion.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 
 			string[] versionToDelete = {"0", "0", "0"};
 

@@ -108,11 +108,9 @@ public class IniReaderWriter {
 	}
 
 	public void AddNewKey(string aSectionName, string aKeyName, string aKeyValue) {
-		int currentSectionNumber = -1;
 		foreach(IniReaderWriterSection section in listofsections) {
-			currentSectionNumber++;
 			if(section.Title == aSectionName) {
-				listofsections[currentSectionNumber].AddKey(aKeyName, aKeyValue);
+				section.AddKey(aKeyName, aKeyValue);
 				return;
 			}
 		}
@@ -121,11 +119,9 @@ public class IniReaderWriter {
 	}
 
 	public void ChangeKeyValue(string aSectionName, string aKeyName, string aKeyValue) {
-		int currentSectionNumber = -1;
 		foreach(IniReaderWriterSection section in listofsections) {
-			currentSectionNumber++;
 			if(section.Title == aSectionName) {
-				listofsections[currentSectionNumber].ChangeKey(aKeyName, aKeyValue);
+				section.ChangeKey(aKeyName, aKeyValue);
 				return;
 			}
 		}
@@ -179,11 +175,9 @@ public class IniReaderWriter {
 	}
 
 	public void DeleteKey(string aSectionName, string aKeyName) {
-		int currentSectionNumber = -1;
 		foreach(IniReaderWriterSection section in listofsections) {
-			currentSectionNumber++;
 			if(section.Title == aSectionName) {
-				listofsections[currentSectionNumber].DeleteKey(aKeyName);
+				section.DeleteKey(aKeyName);
 				return;
 			}
 		}

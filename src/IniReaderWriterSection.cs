@@ -23,11 +23,9 @@ public class IniReaderWriterSection {
 	}
 
 	public void ChangeKey(string aKey, string aValue) {
-		int currentKeyNumber = -1;
 		foreach(IniReaderWriterKey key in listofkeys) {
-			currentKeyNumber++;
 			if(key.Key == aKey) {
-				listofkeys[currentKeyNumber].Value = aValue;
+				key.Value = aValue;
 				return;
 			}
 		}

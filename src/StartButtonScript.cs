@@ -168,7 +168,7 @@ public class StartButtonScript : MonoBehaviour
             if(overMindScript.ResWidth < 1280)
             {
                 // Three factions and four images each, so every branch touches twelve files.
-                for(int a = 0; a < 3; a++)
+                for(int a = 0; a < fractionName.Length; a++)
                 {
                     File.Delete("mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/1024FacePanel.tga");
                     File.Delete("mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/FacePanel.tga");
@@ -180,7 +180,7 @@ public class StartButtonScript : MonoBehaviour
             {
                 // The branch bounds must stay ascending. Each one catches widths from its folder
                 // name up to the next bound, for example 1280 through 1359.
-                for (int b = 0; b < 3; b++)
+                for (int b = 0; b < fractionName.Length; b++)
                 {
                     File.Copy("mods/Throwback/Interface/" + fractionName[b] + "/1280/1024FacePanel.tga", "mods/Throwback/Interface/" + fractionName[b] + "/1024/GameScreen/1024FacePanel.tga", true);
                     File.Copy("mods/Throwback/Interface/" + fractionName[b] + "/1280/FacePanel.tga", "mods/Throwback/Interface/" + fractionName[b] + "/1024/GameScreen/FacePanel.tga", true);
@@ -190,7 +190,7 @@ public class StartButtonScript : MonoBehaviour
             }
             else if (overMindScript.ResWidth < 1366)
             {
-                for (int c = 0; c < 3; c++)
+                for (int c = 0; c < fractionName.Length; c++)
                 {
                     File.Copy("mods/Throwback/Interface/" + fractionName[c] + "/1360/1024FacePanel.tga", "mods/Throwback/Interface/" + fractionName[c] + "/1024/GameScreen/1024FacePanel.tga", true);
                     File.Copy("mods/Throwback/Interface/" + fractionName[c] + "/1360/FacePanel.tga", "mods/Throwback/Interface/" + fractionName[c] + "/1024/GameScreen/FacePanel.tga", true);
@@ -200,7 +200,7 @@ public class StartButtonScript : MonoBehaviour
             }
             else if (overMindScript.ResWidth < 1440)
             {
-                for (int d = 0; d < 3; d++)
+                for (int d = 0; d < fractionName.Length; d++)
                 {
                     File.Copy("mods/Throwback/Interface/" + fractionName[d] + "/1366/1024FacePanel.tga", "mods/Throwback/Interface/" + fractionName[d] + "/1024/GameScreen/1024FacePanel.tga", true);
                     File.Copy("mods/Throwback/Interface/" + fractionName[d] + "/1366/FacePanel.tga", "mods/Throwback/Interface/" + fractionName[d] + "/1024/GameScreen/FacePanel.tga", true);
@@ -210,7 +210,7 @@ public class StartButtonScript : MonoBehaviour
             }
             else if (overMindScript.ResWidth < 1600)
             {
-                for (int e = 0; e < 3; e++)
+                for (int e = 0; e < fractionName.Length; e++)
                 {
                     File.Copy("mods/Throwback/Interface/" + fractionName[e] + "/1440/1024FacePanel.tga", "mods/Throwback/Interface/" + fractionName[e] + "/1024/GameScreen/1024FacePanel.tga", true);
                     File.Copy("mods/Throwback/Interface/" + fractionName[e] + "/1440/FacePanel.tga", "mods/Throwback/Interface/" + fractionName[e] + "/1024/GameScreen/FacePanel.tga", true);
@@ -220,7 +220,7 @@ public class StartButtonScript : MonoBehaviour
             }
             else if (overMindScript.ResWidth < 1680)
             {
-                for (int a = 0; a < 3; a++)
+                for (int a = 0; a < fractionName.Length; a++)
                 {
                     File.Copy("mods/Throwback/Interface/" + fractionName[a] + "/1600/1024FacePanel.tga", "mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/1024FacePanel.tga", true);
                     File.Copy("mods/Throwback/Interface/" + fractionName[a] + "/1600/FacePanel.tga", "mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/FacePanel.tga", true);
@@ -230,7 +230,7 @@ public class StartButtonScript : MonoBehaviour
             }
             else if (overMindScript.ResWidth < 1920)
             {
-                for (int a = 0; a < 3; a++)
+                for (int a = 0; a < fractionName.Length; a++)
                 {
                     File.Copy("mods/Throwback/Interface/" + fractionName[a] + "/1680/1024FacePanel.tga", "mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/1024FacePanel.tga", true);
                     File.Copy("mods/Throwback/Interface/" + fractionName[a] + "/1680/FacePanel.tga", "mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/FacePanel.tga", true);
@@ -241,7 +241,7 @@ public class StartButtonScript : MonoBehaviour
             else
             {
                 // Any width of 1920 or more uses the 1920 images. There is no larger set.
-                for (int a = 0; a < 3; a++)
+                for (int a = 0; a < fractionName.Length; a++)
                 {
                     File.Copy("mods/Throwback/Interface/" + fractionName[a] + "/1920/1024FacePanel.tga", "mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/1024FacePanel.tga", true);
                     File.Copy("mods/Throwback/Interface/" + fractionName[a] + "/1920/FacePanel.tga", "mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/FacePanel.tga", true);
@@ -252,7 +252,7 @@ public class StartButtonScript : MonoBehaviour
         }
         else
         {
-            for (int a = 0; a < 3; a++)
+            for (int a = 0; a < fractionName.Length; a++)
             {
                 File.Delete("mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/1024FacePanel.tga");
                 File.Delete("mods/Throwback/Interface/" + fractionName[a] + "/1024/GameScreen/FacePanel.tga");
