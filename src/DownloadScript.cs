@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.ComponentModel;
 using System.Diagnostics;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class DownloadScript : MonoBehaviour {

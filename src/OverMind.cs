@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using System.IO;
 
 /// <summary>
 /// Central state for the launcher: option values, shared text styles, translated label arrays and

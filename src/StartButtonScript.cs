@@ -1,8 +1,6 @@
 using System.IO;
 using System.Diagnostics;
-using System;
 using UnityEngine;
-using Microsoft.Win32;
 
 /// <summary>
 /// Drives the launch button: it swaps its sprite per skin and mouse state, and on release it
