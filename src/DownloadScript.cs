@@ -18,7 +18,7 @@ public class DownloadScript : MonoBehaviour {
 
 	private GUIStyle webStyle;
 
-	private SpriteRenderer renderer;
+	private SpriteRenderer spriteRenderer;
 
 	private Uri downloadUri;
 	public int downloadProgressPercent;
@@ -36,7 +36,7 @@ public class DownloadScript : MonoBehaviour {
 
 		overMindScript = overMindInstance.GetComponent<OverMind>();
 
-		renderer = gameObject.GetComponent<SpriteRenderer>();
+		spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
 
 		throwbackWebClient = new WebClient();
 
@@ -147,20 +147,20 @@ public class DownloadScript : MonoBehaviour {
 
 	void OnMouseEnter() {
 		if(serverState == 4) {
-			renderer.sprite = (Sprite)newSprites[1];
+			spriteRenderer.sprite = (Sprite)newSprites[1];
 		}
 	}
 
 	void OnMouseExit() {
 		if(serverState != 6) {
-			renderer.sprite = (Sprite)newSprites[2];
+			spriteRenderer.sprite = (Sprite)newSprites[2];
 		}
 	}
 
 	void OnMouseUp() {
 		if(serverState == 4) {
 			serverState = 6;
-			renderer.sprite = (Sprite)newSprites[2];
+			spriteRenderer.sprite = (Sprite)newSprites[2];
 
 			WebClient fileDownloader = new WebClient();
 			downloadUri = 
